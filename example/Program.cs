@@ -68,7 +68,7 @@ public static class Program
 
         switch (words[0].ToLowerInvariant())
         {
-            case "help":
+            case "help" when words.Length == 1:
                 foreach (KeyValuePair<UIController.UIType, GameObject> screen in _scene.Screens)
                 {
                     Console.WriteLine("  " + screen.Key + ": " + string.Join(", ", Controls(screen.Value).Select(Name)));
@@ -76,7 +76,7 @@ public static class Program
                 Console.WriteLine("  every screen: " + string.Join(", ", Controls(_scene.DebugObject).Select(Name)));
                 Console.WriteLine("  wait S, key escape, touch X Y, show, quit; a slider takes a value: Music 0.5");
                 return false;
-            case "wait":
+            case "wait" when words.Length == 2:
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 return false;
             case "key" when words.Length == 2 && words[1].ToLowerInvariant() == "escape":
@@ -85,7 +85,7 @@ public static class Program
             case "touch" when words.Length == 3:
                 Engine.Touch(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
                 return false;
-            case "show":
+            case "show" when words.Length == 1:
                 return true;
         }
 
@@ -141,6 +141,18 @@ public static class Program
                 Console.WriteLine("  " + name + ": " + text.text);
             }
             _texts[text] = text.text;
+        }
+
+        foreach (Selectable control in all && _scene.Screens.TryGetValue(active, out GameObject screen) ? Controls(screen) : new Selectable[0])
+        {
+            if (control is Slider slider)
+            {
+                Console.WriteLine("  " + Name(slider) + " " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+            }
+            else if (control is Toggle toggle)
+            {
+                Console.WriteLine("  " + Name(toggle) + (toggle.isOn ? " on" : " off"));
+            }
         }
 
         if (File.Exists(_logPath))
@@ -215,7 +227,8 @@ public static class Program
             Console.WriteLine("  word   " + slots);
         }
 
-        // The grid: x marks a thrown cell, a digit a gem of that value; > and v the lit row and column.
+        // The grid: x marks a thrown cell, a digit a gem of that value, ~ a pulsing cell; > and v the
+        // lit row and column.
         Console.WriteLine("          " + string.Concat(Enumerable.Range(0, 5).Select(c => _scene.Columns[c].activeInHierarchy ? "v   " : "    ")));
         for (int row = 0; row < 5; row++)
         {
@@ -225,7 +238,8 @@ public static class Program
                 int i = row * 5 + column;
                 Image gem = _scene.Gems[i];
                 string mark = _scene.XMarks[i].text == "X" ? "x" : gem.enabled ? new[] { "1", "3", "5" }[Array.IndexOf(_scene.GemSprites, gem.sprite)] : " ";
-                cells += _scene.LetterGrid[i].text.PadRight(1) + mark + "  ";
+                string pulse = _scene.LetterGrid[i].transform.localScale.x != 1f ? "~" : " ";
+                cells += _scene.LetterGrid[i].text.PadRight(1) + mark + pulse + " ";
             }
             Console.WriteLine("  grid " + (_scene.Rows[row].activeInHierarchy ? "> " : "  ") + " " + cells);
         }
@@ -234,7 +248,8 @@ public static class Program
         foreach (Animal animal in _scene.AnimalController.GetComponentsInChildren<Animal>())
         {
             Vector3 p = animal.transform.position;
-            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  animal at touch {0:F0} {1:F0}", (p.x / 5.625f + 0.5f) * 1080f, (p.y / 10f + 0.5f) * 1920f));
+            string holding = animal.GetComponentInChildren<Snowball>() != null ? " with a snowball" : "";
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  animal at touch {0:F0} {1:F0}{2}", (p.x / 5.625f + 0.5f) * 1080f, (p.y / 10f + 0.5f) * 1920f, holding));
         }
         foreach (Button powerUp in _scene.Screens[UIController.UIType.Game].GetComponentsInChildren<Button>().Where(b => b.gameObject.name.EndsWith("(Clone)")))
         {

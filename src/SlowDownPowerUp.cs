@@ -37,10 +37,10 @@ public class SlowDownPowerUp : MonoBehaviour
 
 	public void ActivatePowerup()
 	{
-		StartCoroutine(ModifyTimeScale());
+		// The time-scale coroutine runs on the GameController, which lives on after this object is
+		// destroyed, so timeScale is put back to 1.
+		GameController.Instance.StartCoroutine(ModifyTimeScale());
 		AudioController.Instance.PlayPowerupSoundEffect();
-		// The time-scale coroutine belongs to this object, so destroying it right away stops the
-		// coroutine before timeScale is put back to 1.
 		Destroy(gameObject);
 	}
 

@@ -297,6 +297,8 @@ public class UIGame : MonoBehaviour
         _uiController.PushUI(UIController.UIType.Game);
         GameController.Instance.IncrementPlayGameCounter();
 
+        // Each round starts from the full count taken in Awake; Medium and Hard lower it below.
+        _maxNumberOfSnowballs = _snowballsGameObjectSnowballArray.Length + 1;
         _spunChar = _uiSpin.SpinChar;
         _selectedCharArray[0] = _spunChar;
         _win = false;
@@ -307,6 +309,7 @@ public class UIGame : MonoBehaviour
         _snowmanTransform.gameObject.SetActive(true);
         _snowballsGameObject.SetActive(true);
         _powerUpSpawner.StartSpawning();
+        _animalController.gameObject.SetActive(true);
 
         StartCoroutine("AnimateRowSelectorEnumerator");
 
@@ -370,6 +373,7 @@ public class UIGame : MonoBehaviour
         _snowballsGameObject.SetActive(false);
         _powerUpSpawner.StopSpawning();
         _powerUpSpawner.Reset();
+        _animalController.gameObject.SetActive(false);
         GemController.Instance.DespawnGems();
         _flyByText.Hide();
 
@@ -795,9 +799,8 @@ public class UIGame : MonoBehaviour
             _xMarksTextMeshProUguiArray[i].text = string.Empty;
         }
 
-        // Uses the count set by difficulty in Display, so on Medium or Hard only the remaining
-        // slots are cleared and shown.
-        for (int i = 0; i < _maxNumberOfSnowballs - 1; i++)
+        // Every slot is cleared and shown again, whatever the last round's difficulty hid.
+        for (int i = 0; i < _snowballsGameObjectSnowballArray.Length; i++)
         {
             _selectedCharArray[i] = '\0';
             _snowballsGameObjectSnowballArray[i].gameObject.SetActive(true);

@@ -118,5 +118,6 @@ public class UIOptions : MonoBehaviour
 
     public void GodMode()
     {
+        GemController.Instance.GodMode();
     }
 }
