@@ -19,6 +19,7 @@ public static class Program
     private static int _urls;
     private static int _vibrations;
     private static bool _banner;
+    private static int _errors;
     private static long _logLength;
     private static string _logPath;
 
@@ -174,6 +175,8 @@ public static class Program
             _banner = AdController.Instance.BannerShown;
             Console.WriteLine("  banner " + (_banner ? "shown" : "hidden"));
         }
+        Engine.Errors.Skip(_errors).ToList().ForEach(error => Console.WriteLine("  error " + error.GetType().Name + ": " + error.Message + error.StackTrace.Split('\n')[0]));
+        _errors = Engine.Errors.Count;
         Engine.Sounds.Skip(_sounds).ToList().ForEach(sound => Console.WriteLine("  sound " + sound));
         Engine.OpenedUrls.Skip(_urls).ToList().ForEach(url => Console.WriteLine("  url " + url));
         for (int i = _vibrations; i < Engine.Vibrations; i++)

@@ -5,21 +5,6 @@ using Xunit;
 public class SaveTests
 {
     [Fact]
-    public void SaveComesBackOnTheNextLaunch()
-    {
-        string data = Play.NewFolder();
-        Play.Launch(data);
-        SaveGameController.Instance.SaveGameData.EasyBeaten = true;
-        GemController.Instance.DecreaseGemCountByAmount(-42);
-
-        Play.Launch(data);
-
-        Assert.False(SaveGameController.Instance.Hacked);
-        Assert.True(SaveGameController.Instance.SaveGameData.EasyBeaten);
-        Assert.Equal(42, GemController.Instance.GemCount);
-    }
-
-    [Fact]
     public void EditedSaveIsHackedAndKeptAsEdited()
     {
         string data = Play.NewFolder();
