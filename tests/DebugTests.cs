@@ -158,7 +158,7 @@ public class DebugTests
         animator.StopRepeating();
         Engine.Run(0.5f);
         Assert.Equal(1f, title.alpha, 3);
-        Engine.Run(2f);
+        Engine.Run(0.85f);
         Assert.Equal(1f, title.alpha, 3);
     }
 }

@@ -14,13 +14,14 @@ public class ExampleTests
             RedirectStandardOutput = true
         };
         Process example = Process.Start(start);
-        example.StandardInput.Write("play\neasy\nok\nspin\nwait 1.2\nplay\nok\ngrid\nwait 0.3\ngrid\nkey escape\nquit\n");
+        example.StandardInput.Write("demo button\nplay\neasy\nok\nspin\nwait 1.2\nplay\nok\ngrid\nwait 0.3\ngrid\nkey escape\nquit\n");
         example.StandardInput.Close();
         string output = example.StandardOutput.ReadToEnd();
         example.WaitForExit();
 
         Assert.Equal(0, example.ExitCode);
         Assert.Contains("[MainMenu]\n  Gem Count: 0", output);
+        Assert.Contains("log [Log] demo\n", output);
         Assert.Contains("[DifficultySelect]\n  banner shown", output);
         Assert.Contains("Spin: Gems: 1", output);
         Assert.Contains("log [Log] Word to guess: ", output);

@@ -33,16 +33,16 @@ public class MenuTests
     public void FirstSpinIsFreeAndRespinsCostFibonacciGemsWhileTheyCanBePaid()
     {
         Scene scene = Play.Launch();
-        GemController.Instance.DecreaseGemCountByAmount(-7);
+        GemController.Instance.DecreaseGemCountByAmount(-12);
         scene.Press(UIType.MainMenu, "Play");
         scene.Press(UIType.DifficultySelect, "Easy");
         Assert.Equal(UIType.SpinTutorial, scene.Active());
         scene.Press(UIType.SpinTutorial, "OK");
         Assert.False(scene.Press(UIType.Spin, "Play"));
 
-        int[] gemsAfter = { 7, 6, 4, 1 };
-        string[] labels = { "Gems: 1", "Gems: 2", "Gems: 3", "Gems: 5" };
-        for (int spin = 0; spin < 4; spin++)
+        int[] gemsAfter = { 12, 11, 9, 6, 1 };
+        string[] labels = { "Gems: 1", "Gems: 2", "Gems: 3", "Gems: 5", "Gems: 8" };
+        for (int spin = 0; spin < 5; spin++)
         {
             Assert.True(scene.Press(UIType.Spin, "Spin"));
             Engine.Run(1.1f);

@@ -47,16 +47,20 @@ public class PowerUpAndAnimalTests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    [Fact]
-    public void UnusedPowerUpsVanishAfterTheirLifetimeAndAllGoWhenTheRoundEnds()
+    [Theory]
+    [InlineData(typeof(HelpPowerup))]
+    [InlineData(typeof(SlowDownPowerUp))]
+    public void UnusedPowerUpsVanishAfterTheirLifetimeAndAllGoWhenTheRoundEnds(System.Type powerUp)
     {
         Scene scene = Play.Launch();
         scene.StartRound("Easy");
         Transform spawner = Object.FindObjectOfType<PowerUpSpawner>().transform;
-        Assert.True(Play.RunUntil(() => spawner.childCount == 1, 120f));
+        Assert.True(Play.RunUntil(() => spawner.GetComponentsInChildren<Transform>().Any(t => t.gameObject.GetComponent(powerUp) != null), 120f));
+        Component unused = spawner.GetComponentsInChildren<Transform>().Select(t => t.gameObject.GetComponent(powerUp)).First(c => c != null);
         int sounds = Engine.Sounds.Count;
 
         Engine.Run(5.1f);
+        Assert.True(unused == null);
         Assert.Contains("PowerupDisappear", Engine.Sounds.Skip(sounds));
 
         Assert.True(Play.RunUntil(() => spawner.childCount > 0, 120f));

@@ -13,6 +13,7 @@ public class RoundTests
         Scene scene = Play.Launch();
         scene.StartRound("Easy", "SNOWMAN");
         char spun = Play.SpunLetter();
+        Assert.Contains(scene.Gems, gem => gem.enabled && scene.GemSprites.Contains(gem.sprite));
         scene.Gems.ToList().ForEach(gem => gem.enabled = false);
         int gems = GemController.Instance.GemCount;
 
