@@ -156,6 +156,14 @@ public static class Program
             }
         }
 
+        if (all)
+        {
+            // The FPS overlay, without its colour markup, and the corner it is pinned to.
+            TMP_Text fps = _scene.DebugObject.GetComponentsInChildren<TMP_Text>().First(text => text.gameObject.name == "Debug FPS");
+            string corner = fps.alignment == TextAlignmentOptions.TopLeft ? "top left" : "top right";
+            Console.WriteLine("  Debug FPS (" + corner + "): " + System.Text.RegularExpressions.Regex.Replace(fps.text, "<[^>]+>", "").Replace("\n", " | "));
+        }
+
         if (File.Exists(_logPath))
         {
             using (FileStream stream = new FileStream(_logPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

@@ -217,7 +217,7 @@ namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
-        public static long GetTotalReservedMemoryLong() => GC.GetGCMemoryInfo().TotalCommittedBytes;
+        public static long GetTotalReservedMemoryLong() => Environment.WorkingSet;
 
         public static long GetTotalAllocatedMemoryLong() => GC.GetTotalMemory(false);
     }

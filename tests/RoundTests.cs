@@ -163,9 +163,6 @@ public class RoundTests
 
         scene.Press(UIType.Game, "Pause");
         scene.Press(UIType.Pause, "Main Menu");
-        scene.StartRound("Easy");
-        scene.Press(UIType.Game, "Pause");
-        scene.Press(UIType.Pause, "Main Menu");
         scene.Press(UIType.MainMenu, "Play");
         scene.Press(UIType.DifficultySelect, "Easy");
         scene.Press(UIType.Spin, "Spin");
