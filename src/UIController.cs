@@ -612,8 +612,8 @@ public class UIController : MonoBehaviour
 
         if (_activeUI == UIType.DifficultySelect)
         {
-            // Back from difficulty select only displays Game without hiding difficulty select, so
-            // both stay on the stack.
+            // Back from difficulty select hides it, which resumes the game, and displays Game.
+            _uiDifficultySelect.Hide(false);
             _uiGame.Display(false);
         }
         else if (_activeUI == UIType.Spin)

@@ -201,6 +201,20 @@ public class MenuTests
     }
 
     [Fact]
+    public void BackFromDifficultySelectInARoundResumesIt()
+    {
+        Scene scene = Play.Launch();
+        scene.StartRound("Easy");
+        scene.Press(UIType.Game, "Difficulty");
+        Play.Key(KeyCode.Escape);
+
+        Assert.Equal((1f, UIType.Game), (Time.timeScale, scene.UIController.UIStack.Peek()));
+        Assert.DoesNotContain(UIType.DifficultySelect, scene.UIController.UIStack);
+        int row = Array.FindIndex(scene.Rows, r => r.activeSelf);
+        Assert.True(Play.RunUntil(() => Array.FindIndex(scene.Rows, r => r.activeSelf) != row, 2f));
+    }
+
+    [Fact]
     public void BackKeyIsIgnoredOnIPhoneAndScreensOnlyOpenFromTheirOwn()
     {
         Scene scene = Play.Launch(null, RuntimePlatform.IPhonePlayer);
