@@ -39,7 +39,12 @@ public class Animal : MonoBehaviour
 		if (other.gameObject.CompareTag("Snowball"))
 		{
 			// Parenting the snowball makes it follow this animal, and lets Kill find it again with
-			// GetComponentInChildren.
+			// GetComponentInChildren. An animal it is snatched from no longer holds it.
+			Animal holder = other.transform.parent.GetComponent<Animal>();
+			if (holder != null)
+			{
+				holder._isHoldingSnowball = false;
+			}
 			other.transform.parent = transform;
 			_isHoldingSnowball = true;
 		}

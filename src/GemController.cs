@@ -257,6 +257,7 @@ public class GemController : MonoBehaviour
 
 	public IEnumerator AnimateIndividualWinGem(Image winGemImage, int gemValue)
 	{
+		Vector3 originalPositionVector3 = winGemImage.rectTransform.position;
 		winGemImage.rectTransform.DOMove(_gemIconGameObject.transform.position, _animationDuration);
 		yield return new WaitForSeconds(_animationDuration);
 
@@ -275,7 +276,7 @@ public class GemController : MonoBehaviour
 		UpdateGemCount();
 
 		winGemImage.enabled = false;
-		// Unlike grid gems, win gems are reset to world origin instead of their starting position.
-		winGemImage.rectTransform.DOMove(Vector3.zero, 0f);
+		// Like grid gems, win gems are moved back to their starting position while hidden.
+		winGemImage.rectTransform.DOMove(originalPositionVector3, 0f);
 	}
 }

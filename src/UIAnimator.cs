@@ -149,8 +149,7 @@ public class UIAnimator : MonoBehaviour
             _uiRectTransform.anchoredPosition = uiAnchoredPosition;
 
             _uiRectTransform.localScale = Vector3.zero;
-            // This branch uses the hide ease, not the display ease.
-            _uiRectTransform.DOScale(Vector3.one, _displayDuration).SetEase(_hideEase).SetUpdate(true);
+            _uiRectTransform.DOScale(Vector3.one, _displayDuration).SetEase(_displayEase).SetUpdate(true);
         }
     }
 

@@ -91,6 +91,8 @@ public class UIBottoms : MonoBehaviour
             SaveGameController.Instance.SaveGameData.CurrentBottom = SaveGameData.Bottom.Default;
             SaveGameController.Instance.SaveGameData.BottomsMenuUpdatedBefore = true;
         }
+        // A save made before more skins were added grows to the skin count, the new ones not owned.
+        System.Array.Resize(ref SaveGameController.Instance.SaveGameData.BottomsOwnedBoolArray, System.Math.Max(SaveGameController.Instance.SaveGameData.BottomsOwnedBoolArray.Length, length));
 
         // Skin 0 is never hidden; the other skins are hidden before the equipped one is shown.
         for (int i = 1; i < length; i++)

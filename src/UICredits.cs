@@ -10,6 +10,7 @@ public class UICredits : MonoBehaviour
 
     private UIController _uiController = null;
     private UIAnimator _uiAnimator = null;
+    private Sequence _rateGameSequence = null;
 
     private void Awake()
     {
@@ -29,8 +30,7 @@ public class UICredits : MonoBehaviour
         }
 
         _uiAnimator.DisplayAnimation();
-        // A new looping sequence is started on every Display and none is killed on Hide, so each
-        // opening adds another looping tween to the same text.
+        // Each opening replaces the looping pulse of the last one.
         AnimateRateGameText();
         _uiController.PushUI(UIController.UIType.Credits);
     }
@@ -48,7 +48,9 @@ public class UICredits : MonoBehaviour
 
     public void AnimateRateGameText()
     {
+    	_rateGameSequence.Kill();
     	Sequence mySequence = DOTween.Sequence();
+    	_rateGameSequence = mySequence;
     	mySequence.Append(_rateGameTextMeshProUgui.rectTransform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 1));
     	mySequence.Append(_rateGameTextMeshProUgui.rectTransform.DOScale(Vector3.one, 1));
     	mySequence.SetLoops(-1);
@@ -91,8 +93,6 @@ public class UICredits : MonoBehaviour
 
     private void DisplayWebpage(string url)
     {
-        // Callers already play the click sound, so a tap through here plays it twice.
-        AudioController.Instance.PlayButtonClickSoundEffect();
         // Other platforms only log, so these links do nothing in standalone builds.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.IPhonePlayer)
         {

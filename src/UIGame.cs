@@ -127,6 +127,11 @@ public class UIGame : MonoBehaviour
     private FlyByText _flyByText;
 
     /// <summary>
+    /// This is the endless pulse of the win or lose text, replaced at each end of a round.
+    /// </summary>
+    private Sequence _winLoseSequence;
+
+    /// <summary>
     /// This is the movement speed for the selector.
     /// </summary>
     private float _selectorMovementSpeed;
@@ -858,7 +863,9 @@ public class UIGame : MonoBehaviour
 
         // Saved after the flags change so a first win persists.
         SaveGameController.Instance.SaveGame();
+        _winLoseSequence.Kill();
         Sequence sequenceWinAndLose = DOTween.Sequence();
+        _winLoseSequence = sequenceWinAndLose;
         sequenceWinAndLose.Append(_winLoseTextMeshProUgui.rectTransform.DOScale(new Vector3(0.8f, 0.8f, 0.8f), 0.5f).SetUpdate(true));
         sequenceWinAndLose.Append(_winLoseTextMeshProUgui.rectTransform.DOScale(Vector3.one, 0.5f).SetUpdate(true));
         // Loops forever on unscaled time, so the pulse continues while the game over screen pauses
@@ -886,7 +893,9 @@ public class UIGame : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         _winLoseTextMeshProUgui.text = "You Lose!";
         _uiController.UIGameOver();
+        _winLoseSequence.Kill();
         Sequence sequenceWinAndLose = DOTween.Sequence();
+        _winLoseSequence = sequenceWinAndLose;
         
         sequenceWinAndLose.Append(_winLoseTextMeshProUgui.rectTransform.DOScale(new Vector3(0.8f, 0.8f, 0.8f), 0.5f).SetUpdate(true));
         sequenceWinAndLose.Append(_winLoseTextMeshProUgui.rectTransform.DOScale(Vector3.one, 0.5f).SetUpdate(true));

@@ -75,7 +75,8 @@ public class UIHats : MonoBehaviour
     {
         int skinCountInt = _skinGameObjectArray.Length;
         // The ownership array is sized here from the scene's skin count. If skins are added later,
-        // a save created earlier keeps its shorter array and the indexing below goes out of range.
+        // a save created earlier has a shorter array, which grows below with the new skins not
+        // owned.
         if (!SaveGameController.Instance.SaveGameData.HatsMenuUpdatedBefore)
         {
             SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray = new bool[skinCountInt];
@@ -88,6 +89,7 @@ public class UIHats : MonoBehaviour
 
             SaveGameController.Instance.SaveGameData.HatsMenuUpdatedBefore = true;
         }
+        System.Array.Resize(ref SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray, System.Math.Max(SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray.Length, skinCountInt));
 
         // Every skin is hidden first so that exactly one, the equipped one, ends up visible.
         for (int i = 0; i < skinCountInt; i++)

@@ -66,8 +66,8 @@ public class UITops : MonoBehaviour
     {
         int skinCountInt = _skinGameObjectArray.Length;
         // On first run, ownership is seeded with only the default top, sized to the scene's skin
-        // count. A save made before more skins were added keeps its shorter array, and indexing
-        // below would fail.
+        // count. A save made before more skins were added has a shorter array, which grows below
+        // with the new skins not owned.
         if (!SaveGameController.Instance.SaveGameData.TopsMenuUpdatedBefore)
         {
             SaveGameController.Instance.SaveGameData.TopsOwnedBoolArray = new bool[skinCountInt];
@@ -80,6 +80,7 @@ public class UITops : MonoBehaviour
 
             SaveGameController.Instance.SaveGameData.TopsMenuUpdatedBefore = true;
         }
+        System.Array.Resize(ref SaveGameController.Instance.SaveGameData.TopsOwnedBoolArray, System.Math.Max(SaveGameController.Instance.SaveGameData.TopsOwnedBoolArray.Length, skinCountInt));
 
         // Starts at 1, so the default top's object is left active underneath the other tops.
         for (int i = 1; i < skinCountInt; i++)

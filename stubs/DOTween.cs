@@ -192,6 +192,12 @@ namespace DG.Tweening
         }
     }
 
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween where it is; a null tween is ignored.</summary>
+        public static void Kill(this Tween tween) => DOTween.Remove(tween);
+    }
+
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T tween, Ease ease) where T : Tween

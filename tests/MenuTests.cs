@@ -138,6 +138,11 @@ public class MenuTests
         Assert.Equal(rateUrl == null ? new string[0] : new[] { rateUrl, "https://social.example/sample-studio/about/" }, Engine.OpenedUrls);
         Engine.Run(0.5f);
         Assert.True(scene.Control<TMPro.TMP_Text>(UIType.Credits, "Label").transform.localScale.x > 1.05f);
+
+        int pulses = Play.EndlessTweens();
+        Play.Key(KeyCode.Escape);
+        scene.Press(UIType.MainMenu, "Credits");
+        Assert.Equal(pulses, Play.EndlessTweens());
     }
 
     [Fact]
@@ -159,6 +164,30 @@ public class MenuTests
         Assert.False(scene.Press(UIType.Tops, "Shirt"));
         Assert.Equal(SaveGameData.Top.Shirt, SaveGameController.Instance.SaveGameData.CurrentTop);
         Assert.Equal(new[] { "Shirt Top" }, scene.Skins.Keys.Where(skin => skin.EndsWith(" Top") && skin != "Default Top" && scene.Skins[skin].activeSelf));
+    }
+
+    [Fact]
+    public void ShopsOfASaveMadeWithFewerSkinsSellTheNewOnes()
+    {
+        string data = Play.NewFolder();
+        Play.Launch(data);
+        SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray = new[] { true, true };
+        SaveGameController.Instance.SaveGameData.TopsOwnedBoolArray = new[] { true };
+        SaveGameController.Instance.SaveGameData.BottomsOwnedBoolArray = new[] { true };
+        GemController.Instance.DecreaseGemCountByAmount(-1000);
+
+        Scene scene = Play.Launch(data);
+        Assert.Empty(Engine.Errors);
+        foreach ((UIType shop, string item) in new[] { (UIType.Hats, "Witch"), (UIType.Tops, "Bikini"), (UIType.Bottoms, "Bikini") })
+        {
+            scene.Press(UIType.MainMenu, "Shop");
+            scene.Press(UIType.Shop, shop.ToString());
+            scene.Press(shop, item);
+            Assert.Equal("Equip", scene.Control<Button>(shop, item).GetComponentInChildren<TMPro.TMP_Text>().text);
+            Play.Key(KeyCode.Escape);
+            Play.Key(KeyCode.Escape);
+        }
+        Assert.Equal(new[] { true, true, false, true }, SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray);
     }
 
     private static string Label(Scene scene, string item) => scene.Control<Button>(UIType.Tops, item).GetComponentInChildren<TMPro.TMP_Text>().text;

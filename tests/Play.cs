@@ -108,4 +108,12 @@ public static class Play
         (i == 9 ? "|" : "") + (!scene.LetterSpaces[i].gameObject.activeInHierarchy ? "." : scene.LetterSpaceTexts[i].gameObject.activeInHierarchy ? scene.LetterSpaceTexts[i].text : "_")));
 
     public static int SnowballsLeft(this Scene scene) => scene.Snowballs.Count(s => s.gameObject.activeInHierarchy);
+
+    /// <summary>How many endless tweens the DOTween stand-in's hidden runner steps.</summary>
+    public static int EndlessTweens()
+    {
+        object runner = typeof(DG.Tweening.DOTween).GetField("_runner", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        IEnumerable<DG.Tweening.Tween> tweens = (IEnumerable<DG.Tweening.Tween>)runner.GetType().GetField("_tweens", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(runner);
+        return tweens.Count(tween => (int)typeof(DG.Tweening.Tween).GetField("_loops", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tween) < 0);
+    }
 }

@@ -92,4 +92,26 @@ public class PowerUpAndAnimalTests
         Assert.Equal("Snowballs", snowball.transform.parent.gameObject.name);
         Assert.Equal(place.ToString(), snowball.transform.position.ToString());
     }
+
+    [Fact]
+    public void AnimalRobbedOfItsSnowballStillDiesByATouch()
+    {
+        Scene scene = Play.Launch();
+        scene.StartRound("Easy");
+        Assert.True(Play.RunUntil(() => scene.AnimalController.GetComponentsInChildren<Animal>().Count(a => a.GetComponentInChildren<Snowball>() == null) == 1 && scene.AnimalController.GetComponentsInChildren<Snowball>().Length == 1, 120f));
+        Animal[] animals = scene.AnimalController.GetComponentsInChildren<Animal>();
+        Animal robbed = animals.Single(a => a.GetComponentInChildren<Snowball>() != null);
+        Animal robber = animals.Single(a => a != robbed);
+        Snowball snowball = robbed.GetComponentInChildren<Snowball>();
+
+        robber.transform.position = snowball.transform.position + new Vector3(0.1f, 0.1f, 0f);
+        Engine.Frame();
+        Assert.True(snowball.transform.parent == robber.transform);
+        Vector3 p = robbed.transform.position;
+        Engine.Touch(new Vector2((p.x / 5.625f + 0.5f) * 1080f, (p.y / 10f + 0.5f) * 1920f));
+        Engine.Frame();
+
+        Assert.Empty(Engine.Errors);
+        Assert.True(robbed == null);
+    }
 }

@@ -98,6 +98,7 @@ public class RoundTests
         Scene scene = Play.Launch();
         SaveGameController.Instance.SaveGameData.EasyBeaten = difficulty != "Easy";
         SaveGameController.Instance.SaveGameData.MediumBeaten = difficulty == "Hard";
+        int pulses = 0;
         for (int round = 0; round < 2; round++)
         {
             int gems = GemController.Instance.GemCount;
@@ -105,6 +106,12 @@ public class RoundTests
 
             Assert.Equal(gems + 4 * gemValue, GemController.Instance.GemCount);
             Assert.Equal(round == 0 ? UIType.Congratulations : UIType.GameOver, scene.Active());
+            if (round == 1)
+            {
+                // The result text's pulse of the first round is replaced, not joined.
+                Assert.Equal(pulses, Play.EndlessTweens());
+            }
+            pulses = Play.EndlessTweens();
             scene.Press(scene.Active(), "Main Menu");
         }
 
