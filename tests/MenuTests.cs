@@ -120,7 +120,7 @@ public class MenuTests
         Assert.True(scene.Control<Toggle>(UIType.Options, "Vibrate").isOn);
         scene.Press(UIType.MainMenu, "Shop");
         scene.Press(UIType.Shop, "Hats");
-        Assert.Equal("Gems: 10", scene.Control<Button>(UIType.Hats, "Cowboy").GetComponentInChildren<TMPro.TMP_Text>().text);
+        Assert.Equal("Gems: 10", Label(scene, UIType.Hats, "Cowboy"));
     }
 
     [Theory]
@@ -157,10 +157,10 @@ public class MenuTests
         Assert.Equal((UIType.Info, "Purchase", 30), (scene.Active(), scene.Text(UIType.Info, "Info Title"), GemController.Instance.GemCount));
         scene.Press(UIType.Info, "OK");
         scene.Press(UIType.Tops, "Shirt");
-        Assert.Equal((5, "Equip"), (GemController.Instance.GemCount, Label(scene, "Shirt")));
+        Assert.Equal((5, "Equip"), (GemController.Instance.GemCount, Label(scene, UIType.Tops, "Shirt")));
         scene.Press(UIType.Tops, "Shirt");
 
-        Assert.Equal(("Equipped", "Equip"), (Label(scene, "Shirt"), Label(scene, "Default")));
+        Assert.Equal(("Equipped", "Equip"), (Label(scene, UIType.Tops, "Shirt"), Label(scene, UIType.Tops, "Default")));
         Assert.False(scene.Press(UIType.Tops, "Shirt"));
         Assert.Equal(SaveGameData.Top.Shirt, SaveGameController.Instance.SaveGameData.CurrentTop);
         Assert.Equal(new[] { "Shirt Top" }, scene.Skins.Keys.Where(skin => skin.EndsWith(" Top") && skin != "Default Top" && scene.Skins[skin].activeSelf));
@@ -183,14 +183,14 @@ public class MenuTests
             scene.Press(UIType.MainMenu, "Shop");
             scene.Press(UIType.Shop, shop.ToString());
             scene.Press(shop, item);
-            Assert.Equal("Equip", scene.Control<Button>(shop, item).GetComponentInChildren<TMPro.TMP_Text>().text);
+            Assert.Equal("Equip", Label(scene, shop, item));
             Play.Key(KeyCode.Escape);
             Play.Key(KeyCode.Escape);
         }
         Assert.Equal(new[] { true, true, false, true }, SaveGameController.Instance.SaveGameData.HatsOwnedBoolArray);
     }
 
-    private static string Label(Scene scene, string item) => scene.Control<Button>(UIType.Tops, item).GetComponentInChildren<TMPro.TMP_Text>().text;
+    private static string Label(Scene scene, UIType shop, string item) => scene.Control<Button>(shop, item).GetComponentInChildren<TMPro.TMP_Text>().text;
 
     [Theory]
     [InlineData(RuntimePlatform.LinuxPlayer, true)]
