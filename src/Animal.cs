@@ -65,13 +65,13 @@ public class Animal : MonoBehaviour
 			{
 				// Holding the snowball flips the rotation axis, so the animal faces the opposite
 				// way while carrying it.
-				float tempRot = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
-				transform.rotation = Quaternion.AngleAxis(tempRot, Vector3.forward);
+				float angleInDegrees = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
+				transform.rotation = Quaternion.AngleAxis(angleInDegrees, Vector3.forward);
 			}
 			else
 			{
-				float tempRot = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
-				transform.rotation = Quaternion.AngleAxis(tempRot, Vector3.back);
+				float angleInDegrees = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
+				transform.rotation = Quaternion.AngleAxis(angleInDegrees, Vector3.back);
 			}
 			
 		}
@@ -85,29 +85,29 @@ public class Animal : MonoBehaviour
 		x = _animalPositionVector3.x - _snowBallPositionVector3.x;
 		y = _animalPositionVector3.y - _snowBallPositionVector3.y;
 
-		float mod = 0;
+		float angle = 0;
 
 		if (x != 0)
 		{
-			mod = Mathf.Atan2(y, x);
+			angle = Mathf.Atan2(y, x);
 		}
 
 		// Both components come from the angle to the snowball, then are divided by the distance to
 		// give a step of roughly unit length, scaled by speed and frame time.
-		float xSign = y / Mathf.Tan(mod);
-		float ySign = Mathf.Tan(mod) * x;
+		float xDirection = y / Mathf.Tan(angle);
+		float yDirection = Mathf.Tan(angle) * x;
 
 		float distance = Vector3.Distance(_animalPositionVector3, _snowBallPositionVector3);
 
 		if (_isHoldingSnowball)
 		{
-			transform.position += (new Vector3((xSign) / distance, (ySign) / distance, 0) * _moveSpeed * Time.deltaTime);
+			transform.position += (new Vector3((xDirection) / distance, (yDirection) / distance, 0) * _moveSpeed * Time.deltaTime);
 		}
 		else
 		{
 			// Without the snowball the step is negated, so the animal moves toward it; once
 			// holding, it moves away.
-			transform.position += (new Vector3((xSign) / distance, (ySign) / distance, 0) * _moveSpeed * -1 * Time.deltaTime);
+			transform.position += (new Vector3((xDirection) / distance, (yDirection) / distance, 0) * _moveSpeed * -1 * Time.deltaTime);
 		}
 	}
 

@@ -178,8 +178,8 @@ public class AudioController : MonoBehaviour
         {
             // Raising to the power e gives a curved volume, e.g. 0.5 becomes about 0.15; 0 and 1
             // stay as they are.
-            float cubedVolume = (float)Math.Pow(volume, Math.E);
-            _backgroundMusicAudioSource.volume = cubedVolume;
+            float curvedVolume = (float)Math.Pow(volume, Math.E);
+            _backgroundMusicAudioSource.volume = curvedVolume;
         }
     }
 
@@ -188,10 +188,10 @@ public class AudioController : MonoBehaviour
      */
     public void SetSoundEffectsVolume(float volume)
     {
-        float cubedVolume = (float)Math.Pow(volume, Math.E);
+        float curvedVolume = (float)Math.Pow(volume, Math.E);
         // Sets the global listener volume, which changes every sound effect but not the music,
         // which ignores it.
-        AudioListener.volume = cubedVolume;
+        AudioListener.volume = curvedVolume;
     }
 
     #endregion

@@ -24,12 +24,12 @@ public class DebugScreen : MonoBehaviour
     private RectTransform _rectTransform;
     private Button _button;
     private TextMeshProUGUI _text;
-    private List<string> _textArray;
+    private List<string> _textList;
     private DebugController _debugController;
 
     private void Awake()
     {
-        // A component disabled in the scene skips setup, so _textArray stays null and any Log call
+        // A component disabled in the scene skips setup, so _textList stays null and any Log call
         // fails.
         if (!enabled)
         {
@@ -56,7 +56,7 @@ public class DebugScreen : MonoBehaviour
         _debugController.SetAnchorPosition(_anchor, _rectTransform, _text);
 
         _previousAnchor = _anchor;
-        _textArray = new List<string>();
+        _textList = new List<string>();
     }
 
     private void Start()
@@ -82,19 +82,19 @@ public class DebugScreen : MonoBehaviour
 
         // Removing before adding keeps the list at _maxMessages; a limit of 0 or less still keeps
         // one message.
-        if (_textArray.Count >= _maxMessages)
+        if (_textList.Count >= _maxMessages)
         {
-            _textArray.RemoveAt(0);
+            _textList.RemoveAt(0);
         }
 
-        _textArray.Add(msg);
+        _textList.Add(msg);
         // The displayed text is rebuilt from the whole list so a dropped line vanishes from the
         // screen.
         _text.text = string.Empty;
         
-        for (int i = 0; i < _textArray.Count; i++)
+        for (int i = 0; i < _textList.Count; i++)
         {
-            _text.text += _textArray[i];
+            _text.text += _textList[i];
         }
     }
     
@@ -102,17 +102,17 @@ public class DebugScreen : MonoBehaviour
     {
         string msg = _warningColor + message + "</color>\n";
 
-        if (_textArray.Count >= _maxMessages)
+        if (_textList.Count >= _maxMessages)
         {
-            _textArray.RemoveAt(0);
+            _textList.RemoveAt(0);
         }
 
-        _textArray.Add(msg);
+        _textList.Add(msg);
         _text.text = string.Empty;
 
-        for (int i = 0; i < _textArray.Count; i++)
+        for (int i = 0; i < _textList.Count; i++)
         {
-            _text.text += _textArray[i];
+            _text.text += _textList[i];
         }
     }
     
@@ -120,17 +120,17 @@ public class DebugScreen : MonoBehaviour
     {
         string msg = _errorColor + message + "</color>\n";
 
-        if (_textArray.Count >= _maxMessages)
+        if (_textList.Count >= _maxMessages)
         {
-            _textArray.RemoveAt(0);
+            _textList.RemoveAt(0);
         }
 
         _text.text = string.Empty;
-        _textArray.Add(msg);
+        _textList.Add(msg);
 
-        for (int i = 0; i < _textArray.Count; i++)
+        for (int i = 0; i < _textList.Count; i++)
         {
-            _text.text += _textArray[i];
+            _text.text += _textList[i];
         }
     }
     
@@ -138,17 +138,17 @@ public class DebugScreen : MonoBehaviour
     {
         string msg = _exceptionColor + message + "</color>\n";
 
-        if (_textArray.Count >= _maxMessages)
+        if (_textList.Count >= _maxMessages)
         {
-            _textArray.RemoveAt(0);
+            _textList.RemoveAt(0);
         }
 
         _text.text = string.Empty;
-        _textArray.Add(msg);
+        _textList.Add(msg);
 
-        for (int i = 0; i < _textArray.Count; i++)
+        for (int i = 0; i < _textList.Count; i++)
         {
-            _text.text += _textArray[i];
+            _text.text += _textList[i];
         }
     }
     

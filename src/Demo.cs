@@ -99,17 +99,17 @@ public class Demo : MonoBehaviour
 
 		for (int i = 0; i < 100; i++)
 		{
-			int rando = RandomExtension.FitnessProportionateSelection(testChance);
+			int enemyTier = RandomExtension.FitnessProportionateSelection(testChance);
 
-			if (rando == 0)
+			if (enemyTier == 0)
 			{
 				Debug.Log("Weak Enemy");
 			}
-			else if (rando == 1)
+			else if (enemyTier == 1)
 			{
 				Debug.Log("Medium Enemy");
 			}
-			else if (rando == 2)
+			else if (enemyTier == 2)
 			{
 				Debug.Log("Hard Enemy");
 			}
