@@ -398,7 +398,7 @@ public class UIGame : MonoBehaviour
     public void GenerateLetterGrid()
     {
         int textMeshProGuiElements = _letterGridTextMeshProUguiArray.Length;
-        bool shuffleLetters = false;
+        bool shiftLetters = false;
 
         for (int i = 0; i < textMeshProGuiElements; i++)
         {
@@ -409,10 +409,10 @@ public class UIGame : MonoBehaviour
             // A, B, D through Z.
             if (letter == _spunChar)
             {
-                shuffleLetters = true;
+                shiftLetters = true;
             }
 
-            if (shuffleLetters)
+            if (shiftLetters)
             {
                 letter = ((char)(66 + i));
             }
@@ -642,14 +642,14 @@ public class UIGame : MonoBehaviour
         Vector3 returnPositionVector3 = _snowballTransform.position;
         float speed = 1.0f;
 
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2.Append(_snowballTransform.DOMove(positionToMoveToVector3, speed, false));
+        Sequence throwSequence = DOTween.Sequence();
+        throwSequence.Append(_snowballTransform.DOMove(positionToMoveToVector3, speed, false));
         // The zero-duration step snaps the snowball straight back to its start for the next throw.
-        sequence2.Append(_snowballTransform.DOMove(returnPositionVector3, 0f, false));
+        throwSequence.Append(_snowballTransform.DOMove(returnPositionVector3, 0f, false));
 
-        sequence2.SetLoops(1);
+        throwSequence.SetLoops(1);
         // Runs on unscaled time so the throw still plays if the game is paused.
-        sequence2.SetUpdate(true);
+        throwSequence.SetUpdate(true);
     }
 
     /// <summary>
@@ -779,8 +779,8 @@ public class UIGame : MonoBehaviour
         // This is the case whether the word has no white space and is bigger than the alloted space.
         if (whiteSpaceIndex == -1 && randomWordCharacterArrayLength > halfOfLettersSpaceArray)
         {
-            // Reveals the hyphen placed in a long unspaced word; this assumes 9 slots per line.
-            _lettersInWordTextMeshProUguiArray[8].gameObject.SetActive(true);
+            // Reveals the hyphen placed in a long unspaced word.
+            _lettersInWordTextMeshProUguiArray[halfOfLettersSpaceArray - 1].gameObject.SetActive(true);
         }
     }
 
