@@ -118,7 +118,7 @@ public class DebugFPS : MonoBehaviour
         {
             // Frames counted since the last refresh divided by elapsed seconds, e.g. 90 frames
             // over 1.5 s gives 60 FPS and 16.67 ms.
-            float fps = (float)_frames / (time - _lastInterval);
+            float fps = _frames / (time - _lastInterval);
             // The floor on fps keeps the division finite when no time has effectively passed.
             float ms = 1000.0f / Mathf.Max(fps, 0.00001f);
             // Running mean over every refresh since start, never reset, so a long session averages

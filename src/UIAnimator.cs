@@ -136,7 +136,6 @@ public class UIAnimator : MonoBehaviour
         else if (_displayAnimation == DisplayAnimationType.ScaleAtCenter)
         {
             Vector2 uiPosition = Vector2.zero;
-            Vector2 uiAnchoredPosition = Vector2.zero;
 
             _uiRectTransform.SetPivot(new Vector2(0.5f, 0.5f));
 
@@ -144,9 +143,6 @@ public class UIAnimator : MonoBehaviour
             uiPosition = _mainCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, _mainCamera.nearClipPlane));
             // Only Y is moved to the screen centre; X stays as it was.
             _uiRectTransform.position = _uiRectTransform.position.NewY(uiPosition.y);
-
-            uiAnchoredPosition = _uiRectTransform.anchoredPosition;
-            _uiRectTransform.anchoredPosition = uiAnchoredPosition;
 
             _uiRectTransform.localScale = Vector3.zero;
             _uiRectTransform.DOScale(Vector3.one, _displayDuration).SetEase(_displayEase).SetUpdate(true);
